@@ -1,0 +1,36 @@
+using System.Reflection;
+
+using UniLightHub.Service;
+
+using Xamarin.Forms;
+
+namespace UniLightHub.WPF.Platform
+{
+    public class AssemblyVersionProvider : IVersionProvider
+    {
+        #region IVersionProvider interface
+
+        /// <summary>
+        /// GetEntryAssembly can return null, for example when no managed entry point started the
+        /// process. The executing assembly then supplies the version.
+        /// </summary>
+        public string GetVersion()
+        {
+            Assembly asm = null;
+            try
+            {
+                asm = Assembly.GetEntryAssembly();
+            }
+            finally
+            {
+                if (asm == null)
+                {
+                    asm = Assembly.GetExecutingAssembly();
+                }
+            }
+            return asm.GetName().Version.ToString();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.WPF;
+
+namespace UniLightHub.WPF.Platform
+{
+    public class CustomPickerRenderer : PickerRenderer
+    {
+        protected override void OnElementChanged(Xamarin.Forms.Platform.WPF.ElementChangedEventArgs<Picker> e)
+        {
+            base.OnElementChanged(e);
+            // This is set after base setup, so the user can only choose listed items, not type
+            // text.
+            this.Control.IsEditable = false;
+        }
+    }
+}
