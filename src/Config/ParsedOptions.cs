@@ -1,12 +1,14 @@
 using CommandLine;
 
+using UniLightHub.Common;
+
 namespace UniLightHub.WPF.Config
 {
     /// <summary>
     /// Filled by CommandLineParser. Every option is optional, so unset ones stay null, or false for
     /// BaudCheck.
     /// </summary>
-    public class ParsedOptions
+    public class ParsedOptions : IHubOptions
     {
         [Option('t', "token", Required = false, HelpText = "Specify server Auth-Token.")]
         public string AuthToken { get; set; }
@@ -20,7 +22,7 @@ namespace UniLightHub.WPF.Config
         /// <summary>
         /// Hidden options are left out of the generated help text.
         /// </summary>
-        [Option('l', "url", Required = false, Hidden = true, HelpText = "Set the uniLight server url.")]
+        [Option('u', "url", Required = false, Hidden = true, HelpText = "Set the uniLight server url.")]
         public string ServerUrl { get; set; }
 
         [Option('b', "baudCheck", Required = false, Hidden = true, HelpText = "Enable Baud-Checking.")]

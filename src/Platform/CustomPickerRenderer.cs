@@ -3,6 +3,8 @@ using System.Windows.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.WPF;
 
+[assembly: ExportRenderer(typeof(Picker), typeof(UniLightHub.WPF.Platform.CustomPickerRenderer))]
+
 namespace UniLightHub.WPF.Platform
 {
     public class CustomPickerRenderer : PickerRenderer

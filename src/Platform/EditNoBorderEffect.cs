@@ -3,6 +3,9 @@ using System.Windows.Controls;
 
 using Xamarin.Forms.Platform.WPF;
 
+[assembly: Xamarin.Forms.ResolutionGroupName("UniLightHub")]
+[assembly: Xamarin.Forms.ExportEffect(typeof(UniLightHub.WPF.Platform.EditNoBorderEffect), nameof(UniLightHub.WPF.Platform.EditNoBorderEffect))]
+
 namespace UniLightHub.WPF.Platform
 {
     public class EditNoBorderEffect : PlatformEffect

@@ -1,0 +1,7 @@
+namespace UniLightHub.Common
+{
+    public interface ILogger
+    {
+        void Log(LogLevel level, string message);
+    }
+}

@@ -1,0 +1,10 @@
+namespace UniLightHub.Common
+{
+    public enum LogLevel
+    {
+        Debug,
+        Information,
+        Warning,
+        Error
+    }
+}

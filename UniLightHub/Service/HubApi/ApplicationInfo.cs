@@ -1,0 +1,7 @@
+namespace UniLightHub.Service.HubApi
+{
+    public class ApplicationInfo
+    {
+        public string LatestVersion { get; set; }
+    }
+}

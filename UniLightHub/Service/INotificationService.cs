@@ -1,0 +1,7 @@
+namespace UniLightHub.Service
+{
+    public interface INotificationService
+    {
+        void PostUserMessage(string message);
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the platform's ExportRendererAttribute: registers a renderer for an element type.
+using System;
+
+namespace Xamarin.Forms.Platform.WPF
+{
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : HandlerAttribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) : base(handler, target)
+        {
+        }
+    }
+}
