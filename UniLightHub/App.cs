@@ -1,3 +1,6 @@
+using UniLightHub.Common;
+using UniLightHub.Service;
+
 using Xamarin.Forms;
 
 namespace UniLightHub
@@ -6,7 +9,9 @@ namespace UniLightHub
     {
         public App()
         {
-            this.MainPage = new ContentPage();
+            var page = new HubPage();
+            DependencyResolver.Register<INotificationService>(page);
+            this.MainPage = page;
         }
     }
 }

@@ -33,6 +33,14 @@ namespace UniLightHub.Tests
         }
 
         [Fact]
+        public void GermanTextsWithLanguageDe()
+        {
+            AppStartup.Run(new[] { "-l", "de" });
+
+            Assert.Equal("Senden", "txt_send".Format());
+        }
+
+        [Fact]
         public void InfoReachesTheLogFile()
         {
             AppStartup.Run(new string[0]);

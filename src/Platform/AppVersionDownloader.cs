@@ -51,6 +51,8 @@ namespace UniLightHub.WPF.Platform
                             && task.Result != null)
                             {
                                 File.WriteAllBytes(fileName, task.Result);
+                                LoggerExtensions.Get().Info("Downloaded new application version to " + fileName);
+                                DependencyResolver.Resolve<INotificationService>().PostUserMessage("txt_new_version_downloaded".Format(fileName));
                             }
                         }
                         finally
@@ -60,8 +62,6 @@ namespace UniLightHub.WPF.Platform
                                 this._available = true;
                                 this._changedAction?.Invoke();
                             }
-                            LoggerExtensions.Get().Info("Downloaded new application version to " + fileName);
-                            DependencyResolver.Resolve<INotificationService>().PostUserMessage("txt_new_version_downloaded".Format(fileName));
                         }
                     });
                     this._changedAction?.Invoke();

@@ -1,19 +1,14 @@
-// Stand-in for the platform's PickerRenderer: its control is a ComboBox, made when an element is
-// set.
+// Stand-in for the platform's PickerRenderer, whose control is a ComboBox. It renders nothing.
 using System.Windows.Controls;
 
 namespace Xamarin.Forms.Platform.WPF
 {
     public class PickerRenderer
     {
-        public ComboBox Control { get; private set; }
+        public ComboBox Control { get; } = new ComboBox();
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<Picker> e)
         {
-            if (e.NewElement != null && this.Control == null)
-            {
-                this.Control = new ComboBox();
-            }
         }
     }
 }
