@@ -9,7 +9,6 @@ namespace UniLightHub.WPF
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
-            // On --help or an unknown option the help is written and no window opens.
             if (AppStartup.Run(e.Args))
             {
                 new MainWindow().Show();

@@ -16,24 +16,17 @@ args = parser.parse_args()
 
 class Handler(http.server.BaseHTTPRequestHandler):
     def do_GET(self):
+        match = re.fullmatch(r"/api/application/([^/]+)(/download)?", self.path)
+        versions = [m.group(1) for m in (re.fullmatch(r"UniLightDesk_(\d+(?:\.\d+)*)\.msi", name) for name in os.listdir(args.dir)) if m]
         if args.token and self.headers.get("Auth-Token") != args.token:
             return self.send_error(401)
-        match = re.fullmatch(r"/api/application/([^/]+)(/download)?", self.path)
-        if not match:
+        if not match or (match.group(2) and match.group(1) not in versions) or not versions:
             return self.send_error(404)
         if match.group(2):
-            path = os.path.join(args.dir, "UniLightDesk_%s.msi" % match.group(1))
-            if not os.path.isfile(path):
-                return self.send_error(404)
-            with open(path, "rb") as installer:
+            with open(os.path.join(args.dir, "UniLightDesk_%s.msi" % match.group(1)), "rb") as installer:
                 body = installer.read()
         else:
-            names = (re.fullmatch(r"UniLightDesk_(\d+(?:\.\d+)*)\.msi", name) for name in os.listdir(args.dir))
-            versions = [m.group(1) for m in names if m]
-            if not versions:
-                return self.send_error(404)
-            latest = max(versions, key=lambda v: [int(part) for part in v.split(".")])
-            body = json.dumps({"LatestVersion": latest}).encode()
+            body = json.dumps({"LatestVersion": max(versions, key=lambda v: [int(part) for part in v.split(".")])}).encode()
         self.send_response(200)
         self.send_header("Content-Length", str(len(body)))
         self.end_headers()

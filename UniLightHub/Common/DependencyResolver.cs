@@ -3,9 +3,6 @@ using System.Collections.Concurrent;
 
 namespace UniLightHub.Common
 {
-    /// <summary>
-    /// One instance per type, registered by the start. Resolving an unregistered type throws.
-    /// </summary>
     public static class DependencyResolver
     {
         private static readonly ConcurrentDictionary<Type, object> _services = new ConcurrentDictionary<Type, object>();

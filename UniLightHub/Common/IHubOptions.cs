@@ -1,8 +1,5 @@
 namespace UniLightHub.Common
 {
-    /// <summary>
-    /// The command-line options, as the start registers them. Unset ones are null, or false.
-    /// </summary>
     public interface IHubOptions
     {
         string AuthToken { get; }

@@ -2,9 +2,6 @@ namespace UniLightHub.Common
 {
     public static class LoggerExtensions
     {
-        /// <summary>
-        /// The logger registered in DependencyResolver.
-        /// </summary>
         public static ILogger Get()
         {
             return DependencyResolver.Resolve<ILogger>();

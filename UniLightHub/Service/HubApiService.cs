@@ -10,10 +10,7 @@ using UniLightHub.Service.HubApi;
 
 namespace UniLightHub.Service
 {
-    /// <summary>
-    /// Talks to the uniLight server given by the options, else to DefaultServerUrl. Every call
-    /// observes the shared CancellationTokenSource.
-    /// </summary>
+    // Every call observes the shared CancellationTokenSource.
     public class HubApiService
     {
         public const string DefaultServerUrl = "http://localhost:8080/";
@@ -33,9 +30,7 @@ namespace UniLightHub.Service
 
         public string ServerUrl { get; }
 
-        /// <summary>
-        /// Null on any failure.
-        /// </summary>
+        // Null on any failure.
         public async Task<ApplicationInfo> GetApplicationInfo(string version)
         {
             try
@@ -50,9 +45,7 @@ namespace UniLightHub.Service
             }
         }
 
-        /// <summary>
-        /// Null for a status other than success.
-        /// </summary>
+        // Null for a status other than success.
         public async Task<byte[]> DownloadAppVersion(string version)
         {
             var response = await this.Get($"api/application/{version}/download");

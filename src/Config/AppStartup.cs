@@ -13,14 +13,10 @@ using UniLightHub.WPF.Platform;
 
 namespace UniLightHub.WPF.Config
 {
-    /// <summary>
-    /// The part of the start that needs no WPF type: options, culture, logging and services.
-    /// </summary>
+    // The part of the start that needs no WPF type: options, culture, logging and services.
     public static class AppStartup
     {
-        /// <summary>
-        /// False when the arguments ask for help or do not parse: the help is written then.
-        /// </summary>
+        // False, with the help written, on --help or arguments that do not parse.
         public static bool Run(string[] args)
         {
             if (!(Parser.Default.ParseArguments<ParsedOptions>(args) is Parsed<ParsedOptions> parsed))
