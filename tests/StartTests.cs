@@ -38,11 +38,12 @@ namespace UniLightHub.Tests
         {
             AppStartup.Run(new string[0]);
 
-            "a message for the log".Info();
+            var message = Guid.NewGuid().ToString();
+            message.Info();
 
             using (var reader = new StreamReader(new FileStream("UniLightHub.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
-                Assert.Contains("INFO  a message for the log", reader.ReadToEnd());
+                Assert.Contains("INFO  " + message, reader.ReadToEnd());
             }
         }
 
