@@ -1,4 +1,4 @@
-// Stand-in for the platform's ExportRendererAttribute: registers a renderer for an element type.
+// Stand-in for the platform's ExportRendererAttribute, which names the renderer of an element type.
 using System;
 
 namespace Xamarin.Forms.Platform.WPF
