@@ -25,8 +25,8 @@ namespace UniLightHub.WPF.DeviceInterface
 
         /// <summary>
         /// This runs on the SerialPort event thread. It reads chunks of up to 2000 bytes. A full
-        /// chunk means more may be waiting, so reading continues, and a short read ends it. The
-        /// buffer is reused across chunks, so the callback must copy bytes it keeps.
+        /// chunk with bytes still waiting continues reading; a short read or nothing left ends it.
+        /// The buffer is reused across chunks, so the callback must copy bytes it keeps.
         /// </summary>
         private void PortDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -37,7 +37,7 @@ namespace UniLightHub.WPF.DeviceInterface
                 {
                     var count = _port.Read(buffer, 0, buffer.Length);
                     this._callback?.Invoke(buffer, 0, count);
-                    if (count < buffer.Length)
+                    if (count < buffer.Length || this._port.BytesToRead == 0)
                     {
                         break;
                     }
@@ -102,8 +102,9 @@ namespace UniLightHub.WPF.DeviceInterface
                     $"Device on {this._port.PortName} opened!".Info();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LoggerExtensions.Get().Log(LogLevel.Error, $"Device on {this._port.PortName} not opened: {ex.Message}");
             }
         }
 
