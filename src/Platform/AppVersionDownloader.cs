@@ -1,15 +1,11 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using System.Windows;
 
 using Microsoft.Win32;
 
 using UniLightHub.Common;
 using UniLightHub.Service;
-using UniLightHub.Service.HubApi;
-
-using Xamarin.Forms;
 
 namespace UniLightHub.WPF.Platform
 {

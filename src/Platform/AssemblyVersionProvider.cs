@@ -2,8 +2,6 @@ using System.Reflection;
 
 using UniLightHub.Service;
 
-using Xamarin.Forms;
-
 namespace UniLightHub.WPF.Platform
 {
     public class AssemblyVersionProvider : IVersionProvider
@@ -16,18 +14,7 @@ namespace UniLightHub.WPF.Platform
         /// </summary>
         public string GetVersion()
         {
-            Assembly asm = null;
-            try
-            {
-                asm = Assembly.GetEntryAssembly();
-            }
-            finally
-            {
-                if (asm == null)
-                {
-                    asm = Assembly.GetExecutingAssembly();
-                }
-            }
+            var asm = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
             return asm.GetName().Version.ToString();
         }
 
