@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 
 using UniLightHub.Common;
 
-using Xamarin.Forms;
-
 namespace UniLightHub.WPF.DeviceInterface
 {
     /// <summary>
@@ -17,7 +15,6 @@ namespace UniLightHub.WPF.DeviceInterface
 
         private SerialPort _port = null;
         private Action<byte[], int, int> _callback = null;
-
 
         #endregion private fields
 
@@ -68,7 +65,7 @@ namespace UniLightHub.WPF.DeviceInterface
             // connect to new port
             if (devicePort != null)
             {
-                this._port = new SerialPort(devicePort, baudRate) { BaudRate = baudRate, DataBits = 8, StopBits = StopBits.One, Parity = Parity.None };
+                this._port = new SerialPort(devicePort, baudRate) { DataBits = 8, StopBits = StopBits.One, Parity = Parity.None };
                 this._port.DataReceived += PortDataReceived;
                 $"Device on {devicePort} (Baudrate: {baudRate}) opening...".Info();
             }
@@ -76,7 +73,7 @@ namespace UniLightHub.WPF.DeviceInterface
 
         public void ChangeBaudRate(int baudRate)
         {
-            if (!(this._port.BaudRate == baudRate))
+            if (this._port.BaudRate != baudRate)
             {
                 this._port.BaudRate = baudRate;
                 // Bytes received at the old rate are discarded.
