@@ -1,10 +1,8 @@
 using System.ComponentModel;
 using System.Threading;
-using System.Windows;
 
 using UniLightHub.Common;
 
-using Xamarin.Forms;
 using Xamarin.Forms.Platform.WPF;
 
 namespace UniLightHub.WPF

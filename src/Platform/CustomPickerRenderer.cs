@@ -1,5 +1,3 @@
-using System.Windows.Controls;
-
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.WPF;
 
